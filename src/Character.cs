@@ -58,11 +58,11 @@ public class Character : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//user input(method = if start dragging)
-		if (Input.touchCount > 0 && state != CharacterState.DEATH && gm.state == GameState.START) {
+		if (Input.touchCount > 0 && state != CharacterState.DEATH && gm.state == GameState.PLAY) {
 			//when user puches screen(this distinguish between keeping-touch and touching-time)
 			if(Input.GetTouch(0).phase == TouchPhase.Began && !isCollisionStay) {
 
-				if( soundState == 0 && gm.state == GameState.START )
+				if( soundState == 0 && gm.state == GameState.PLAY )
 					anotherSpeaker.SendMessage("SoundPlay");
 
 				if (state == CharacterState.LEFT) {//if player is on left
