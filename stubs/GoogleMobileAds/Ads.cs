@@ -80,7 +80,7 @@ namespace GoogleMobileAds.Common
 
 		public void CreateInterstitialAd(string adUnitId) { unit = adUnitId; }
 
-		public void LoadAd(AdRequest request) { loaded = true; }
+		public void LoadAd(AdRequest request) { loaded = true; Log("loaded"); }
 
 		public bool IsLoaded() { return loaded; }
 
