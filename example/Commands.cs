@@ -48,10 +48,9 @@ public class Commands
 				EngineLoop.Frame(Finger(TouchPhase.Ended));
 				break;
 			case "drag":
-				// the finger lifts in the middle of the screen; the touch ends the frame after
+				// a drag is not a click: the GUI gets no click from it
 				EngineLoop.Frame(Finger(TouchPhase.Began));
 				EngineLoop.Frame(Finger(TouchPhase.Moved, Number(w[1])));
-				EngineLoop.Frame(Finger(TouchPhase.Moved), new Vector2(Screen.width / 2, Screen.height / 2));
 				EngineLoop.Frame(Finger(TouchPhase.Ended));
 				break;
 			case "click":
