@@ -55,15 +55,14 @@ namespace UnityEngine
 		public struct Particle { public Vector3 velocity; }
 
 		public int particleCount;
-		public bool isPlaying;
 
 		public int GetParticles(Particle[] particles) { return 0; }
 
 		public void SetParticles(Particle[] particles, int size) { }
 
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	/// <summary>

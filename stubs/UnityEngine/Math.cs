@@ -33,11 +33,10 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Kept, not applied: the game only resets rotations to identity.</summary>
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-
-		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
+		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Color

@@ -32,7 +32,7 @@ namespace UnityEngine
 
 	public struct Resolution
 	{
-		public int width, height;
+		public int height;
 	}
 
 	public static class Screen
@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static int width = 1080;
 		public static int height = 1920;
 
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
+		public static Resolution currentResolution { get { return new Resolution { height = height }; } }
 	}
 
 	public enum RuntimePlatform { Android }
