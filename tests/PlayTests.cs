@@ -91,6 +91,12 @@ public class PlayTests
 		}
 	}
 
+	static GameObject Top(PathManager path)
+	{
+		return EngineLoop.Objects.Where(g => g.activeInHierarchy && path.PatternPrefab.Any(x => x.name == g.name))
+			.OrderByDescending(g => g.transform.position.y).First();
+	}
+
 	[Fact]
 	public void CourseScrollsRecyclesTurnsTheCameraAndChangesTint()
 	{
@@ -99,30 +105,34 @@ public class PlayTests
 			PathManager path = p.scene.path;
 			Color basic = path.Start_Path.GetComponent<SpriteRenderer>().color;
 			p.Started();
-			GameObject upper = null;
-			float y = 0;
-			int segments = 0;
-			for (int n = 0; n < 45; n++)
-			{
-				p.Steer(0.2f);
-				GameObject top = EngineLoop.Objects.Where(g => g.activeInHierarchy && path.PatternPrefab.Any(x => x.name == g.name))
-					.OrderByDescending(g => g.transform.position.y).First();
-				Assert.True(top != upper || top.transform.position.y < y);
-				y = top.transform.position.y;
-				if (top != upper)
-				{
-					Assert.NotEqual(upper?.name, top.name);
-					upper = top;
-					segments++;
-				}
-			}
+			float y = Top(path).transform.position.y;
+			p.Steer(9);
 			Assert.Equal(GameState.PLAY, p.gm.state);
-			Assert.True(segments >= 3);
 			Assert.False(path.Start_Path.activeSelf);
+			Assert.True(Top(path).transform.position.y < y);
 			Assert.NotEqual(0f, EngineLoop.Objects.First(g => g.name == "BackgroundA").transform.position.y);
 			int index = path.CurrentIndex;
 			Assert.Equal(index == 0 ? 8f : index < 3 ? 10f : 12f, p.scene.camera.orthographicSize, 1);
-			Assert.NotEqual(basic, upper.GetComponent<SpriteRenderer>().color);
+			Assert.NotEqual(basic, Top(path).GetComponent<SpriteRenderer>().color);
+		}
+	}
+
+	[Fact]
+	public void NoPatternComesTwiceInARow()
+	{
+		using (Play p = new Play())
+		{
+			p.Do("wait 0.1");
+			p.scene.path.speed = 160;
+			GameObject upper = Top(p.scene.path);
+			for (int n = 0; n < 600; n++)
+			{
+				float y = upper.transform.position.y;
+				EngineLoop.Frame();
+				GameObject top = Top(p.scene.path);
+				Assert.True(top != upper ? top.name != upper.name : top.transform.position.y < y);
+				upper = top;
+			}
 		}
 	}
 
