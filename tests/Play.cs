@@ -1,4 +1,4 @@
-// Drives the example's scene through its commands, with PlayerPrefs in a temporary file and the
+// Drives the example's scene through its commands, with PlayerPrefs in a file beside the tests and the
 // log (standard output) captured.
 using System;
 using System.IO;
@@ -15,12 +15,15 @@ public sealed class Play : IDisposable
 	readonly StringWriter log = new StringWriter();
 	readonly TextWriter stdout = Console.Out;
 
-	public Play(string prefs = null, bool load = true)
+	/// <summary>PlayerPrefs start empty unless kept from the Play before.</summary>
+	public Play(bool keepPrefs = false, bool load = true)
 	{
 		Screen.width = 1080;
 		Screen.height = 1920;
 		UnityEngine.Advertisements.Advertisement.isSupported = true;
-		PlayerPrefs.path = prefs ?? Path.GetTempFileName();
+		PlayerPrefs.path = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
+		if (!keepPrefs)
+			File.Delete(PlayerPrefs.path);
 		Console.SetOut(log);
 		commands = new Commands(scene);
 		if (load)

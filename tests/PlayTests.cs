@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,8 +25,7 @@ public class PlayTests
 	[Fact]
 	public void BestScoreAndSoundSettingComeBackAfterARestart()
 	{
-		string prefs = Path.GetTempFileName();
-		using (Play p = new Play(prefs))
+		using (Play p = new Play())
 		{
 			p.Started().Do("wait 1");
 			p.Crash();
@@ -35,7 +33,7 @@ public class PlayTests
 		}
 		int best = PlayerPrefs.GetInt("pref_best");
 		Assert.True(best > 0);
-		using (Play p = new Play(prefs))
+		using (Play p = new Play(keepPrefs: true))
 		{
 			p.Do("wait 3.1");
 			Assert.Contains("SoundButton: [sound_off]", p.Show());
@@ -81,10 +79,10 @@ public class PlayTests
 	[Fact]
 	public void TapIsSilentWhenSoundIsOff()
 	{
-		string prefs = Path.GetTempFileName();
-		File.WriteAllText(prefs, "pref_sound=1");
-		using (Play p = new Play(prefs))
+		using (Play p = new Play(load: false))
 		{
+			PlayerPrefs.SetInt("pref_sound", 1);
+			p.scene.Load();
 			p.Started().Do("tap");
 			Assert.Equal(CharacterState.LEFT, p.player.state);
 			Assert.DoesNotContain("sound: tap", p.Log);
