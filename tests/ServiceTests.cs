@@ -91,8 +91,8 @@ public class ServiceTests
 			p.Crash();
 			p.Do("click RetryButton", "click RankButton");
 			Assert.Contains("Play Games: leaderboard YOUR_LEADERBOARD_ID best " + PlayerPrefs.GetInt("pref_best"), p.Log);
-			Assert.Contains("Play Games: achievement YOUR_ACHIEVEMENT_ID_GAME_START 100", p.Log);
-			Assert.Contains("Play Games: achievement YOUR_ACHIEVEMENT_ID_GAME_OVER 100", p.Log);
+			Assert.Contains("Play Games: achievement YOUR_ACHIEVEMENT_ID_GAME_START 100, 1 reported", p.Log);
+			Assert.Contains("Play Games: achievement YOUR_ACHIEVEMENT_ID_GAME_OVER 100, 2 reported", p.Log);
 		}
 	}
 

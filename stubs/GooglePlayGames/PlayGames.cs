@@ -12,6 +12,7 @@ namespace GooglePlayGames
 	public class PlayGamesPlatform : ISocialPlatform, ILocalUser
 	{
 		readonly Dictionary<string, long> best = new Dictionary<string, long>();
+		readonly HashSet<string> achievements = new HashSet<string>();
 		bool signedIn;
 
 		public static void Activate()
@@ -32,7 +33,8 @@ namespace GooglePlayGames
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			Debug.Log("Play Games: achievement " + achievementID + " " + progress);
+			achievements.Add(achievementID);
+			Debug.Log("Play Games: achievement " + achievementID + " " + progress + ", " + achievements.Count + " reported");
 			callback(true);
 		}
 
