@@ -43,6 +43,12 @@ public sealed class Play : IDisposable
 		return on;
 	}
 
+	/// <summary>How often the log holds that text.</summary>
+	public int Count(string text)
+	{
+		return Log.Split(text).Length - 1;
+	}
+
 	public string Show()
 	{
 		int from = log.GetStringBuilder().Length;

@@ -72,7 +72,7 @@ public class PlayTests
 			Assert.Equal(CharacterState.LEFT, p.player.state);
 			p.Do("tap");
 			Assert.Equal(CharacterState.RIGHT, p.player.state);
-			Assert.Equal(2, p.Log.Split("sound: tap").Length - 1);
+			Assert.Equal(2, p.Count("sound: tap"));
 		}
 	}
 
@@ -224,11 +224,11 @@ public class PlayTests
 			p.Do("wait 0.1");
 			Screen.width = 720;
 			Screen.height = 1280;
-			int held = p.Log.Split("activity: setSystemUIVisiblity 5381").Length;
+			int held = p.Count("activity: setSystemUIVisiblity 5381");
 			p.Do("focus");
 			Assert.Equal(new Rect(0, 0, 720, 1280), p.gm.NonGameBg.GetComponent<GUITexture>().pixelInset);
 			Assert.Equal(new Vector2(360, 1088), p.gm.resultMeter.pixelOffset);
-			Assert.Equal(held + 1, p.Log.Split("activity: setSystemUIVisiblity 5381").Length);
+			Assert.Equal(held + 1, p.Count("activity: setSystemUIVisiblity 5381"));
 		}
 	}
 }

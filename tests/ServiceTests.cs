@@ -11,11 +11,6 @@ public class ServiceTests
 		return EngineLoop.Objects.Where(g => g.activeInHierarchy && g.name.EndsWith("Wall")).All(g => g.GetComponent<BoxCollider2D>().isTrigger);
 	}
 
-	static int Count(string log, string text)
-	{
-		return log.Split(text).Length - 1;
-	}
-
 	[Fact]
 	public void RewardedVideoContinuesTheRunOnceInRevivalMode()
 	{
@@ -55,8 +50,8 @@ public class ServiceTests
 			p.Crash();
 			p.Do("click ContinueButton");
 			Assert.Contains("Unity Ads: not initialized, video failed\nAdMob: YOUR_MOVIE_AD_UNIT_ID shown, closed by the player", p.Log);
-			Assert.Equal(2, Count(p.Log, "YOUR_MOVIE_AD_UNIT_ID loaded"));
-			Assert.Equal(1, Count(p.Log, "YOUR_INTERSTITIAL_AD_UNIT_ID loaded"));
+			Assert.Equal(2, p.Count("YOUR_MOVIE_AD_UNIT_ID loaded"));
+			Assert.Equal(1, p.Count("YOUR_INTERSTITIAL_AD_UNIT_ID loaded"));
 			Assert.Equal(GameState.PLAY, p.gm.state);
 			Assert.Equal("revival", p.player.animator.lastTrigger);
 		}
@@ -77,8 +72,8 @@ public class ServiceTests
 					p.Do("click RetryButton");
 			}
 			Assert.Contains("YOUR_INTERSTITIAL_AD_UNIT_ID shown, closed by the player", p.Log);
-			Assert.Equal(2, Count(p.Log, "YOUR_INTERSTITIAL_AD_UNIT_ID loaded"));
-			Assert.Equal(1, Count(p.Log, "YOUR_MOVIE_AD_UNIT_ID loaded"));
+			Assert.Equal(2, p.Count("YOUR_INTERSTITIAL_AD_UNIT_ID loaded"));
+			Assert.Equal(1, p.Count("YOUR_MOVIE_AD_UNIT_ID loaded"));
 		}
 	}
 

@@ -11,11 +11,6 @@ public class StoreTests
 		return p;
 	}
 
-	static int Count(string log, string text)
-	{
-		return log.Split(text).Length - 1;
-	}
-
 	[Fact]
 	public void NoAdsFadesTheStoreInOverTheHiddenBannerAndItsBackButtonFadesItOut()
 	{
@@ -91,7 +86,7 @@ public class StoreTests
 		{
 			p.scene.iabEvents.SendMessage("OnQueryInventorySucceeded", "no_ads_1");
 			p.Do("wait 3.1");
-			Assert.Equal(2, Count(p.Log, "OpenIAB: inventory [no_ads_1]"));
+			Assert.Equal(2, p.Count("OpenIAB: inventory [no_ads_1]"));
 			Assert.Contains("YOUR_BANNER_AD_UNIT_ID destroyed", p.Log);
 			Assert.DoesNotContain("YOUR_BANNER_AD_UNIT_ID shown", p.Log);
 		}
