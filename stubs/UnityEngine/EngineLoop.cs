@@ -125,7 +125,8 @@ namespace UnityEngine
 					Collider2D a = live[i], b = live[j];
 					bool trigger;
 					bool known = contacts.TryGetValue((a, b), out trigger);
-					if (Overlap(a, b) && !known)
+					bool overlap = Overlap(a, b);
+					if (overlap && !known)
 					{
 						trigger = a.isTrigger || b.isTrigger;
 						contacts[(a, b)] = trigger;
@@ -140,7 +141,7 @@ namespace UnityEngine
 							b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D());
 						}
 					}
-					else if (known && !Overlap(a, b))
+					else if (known && !overlap)
 					{
 						contacts.Remove((a, b));
 						if (!trigger)

@@ -132,9 +132,14 @@ namespace UnityEngine
 		public static int depth;
 		static readonly Stack<Vector2> offsets = new Stack<Vector2>();
 
+		static Vector2 Offset()
+		{
+			return offsets.Count > 0 ? offsets.Peek() : Vector2.zero;
+		}
+
 		static Rect Place(Rect r)
 		{
-			Vector2 o = offsets.Count > 0 ? offsets.Peek() : Vector2.zero;
+			Vector2 o = Offset();
 			return new Rect(r.x + o.x, r.y + o.y, r.width, r.height);
 		}
 
@@ -153,7 +158,7 @@ namespace UnityEngine
 
 		static void Push(float x, float y)
 		{
-			Vector2 o = offsets.Count > 0 ? offsets.Peek() : Vector2.zero;
+			Vector2 o = Offset();
 			offsets.Push(new Vector2(o.x + x, o.y + y));
 		}
 
