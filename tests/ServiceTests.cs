@@ -85,7 +85,7 @@ public class ServiceTests
 			p.Started().Do("wait 0.5");
 			p.Crash();
 			p.Do("click RetryButton", "click RankButton");
-			Assert.Contains("Play Games: leaderboard YOUR_LEADERBOARD_ID best " + PlayerPrefs.GetInt("pref_best"), p.Log);
+			Assert.Contains("Play Games: leaderboard shown\nPlay Games: leaderboard YOUR_LEADERBOARD_ID best " + PlayerPrefs.GetInt("pref_best"), p.Log);
 			Assert.Contains("Play Games: achievement YOUR_ACHIEVEMENT_ID_GAME_START 100, 1 reported", p.Log);
 			Assert.Contains("Play Games: achievement YOUR_ACHIEVEMENT_ID_GAME_OVER 100, 2 reported", p.Log);
 		}

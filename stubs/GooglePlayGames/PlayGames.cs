@@ -49,6 +49,7 @@ namespace GooglePlayGames
 
 		public void ShowLeaderboardUI()
 		{
+			Debug.Log("Play Games: leaderboard shown");
 			foreach (var entry in best)
 				Debug.Log("Play Games: leaderboard " + entry.Key + " best " + entry.Value);
 		}
