@@ -116,7 +116,7 @@ public class GameManager : MonoBehaviour
 		}
 		densityValue = (float)Screen.currentResolution.height / 1920f;
 		GUIText gt = speedPop.GetComponent<GUIText> ();
-		gt.text = string.Format ("<size=" + (100f * densityValue) + ">SPEED UP!</size>");
+		gt.text = string.Format ("<size=" + (int)(100f * densityValue) + ">SPEED UP!</size>");
 		SetSpeed (0f);
 
 		Play ();
@@ -198,7 +198,7 @@ public class GameManager : MonoBehaviour
 				yield return new WaitForSeconds(2/player.Speed);
 			}
 			meter++;
-			resultMeter.text = string.Format("<size=" + (200f * densityValue) + ">{0:0}</size>\ncm", meter);
+			resultMeter.text = string.Format("<size=" + (int)(200f * densityValue) + ">{0:0}</size>\ncm", meter);
 			switch(meter){
 			case 20:
 				if(!shownSpeedUp){
@@ -433,7 +433,7 @@ public class GameManager : MonoBehaviour
 		foreach (Gui_Layout GL in finalLayoutAnims) {
 			GL.initializeAnimation();
 		}
-		resultMeter.text = string.Format("<size=" + (200f * densityValue) + ">{0:0}</size>\ncm", meter);
+		resultMeter.text = string.Format("<size=" + (int)(200f * densityValue) + ">{0:0}</size>\ncm", meter);
 	}
 
 	void StartGame(){
@@ -558,7 +558,7 @@ public class GameManager : MonoBehaviour
 
 		speedPop.SetActive(false);
 		speedPopup.initializeAnimation();
-		bestMeter.text = string.Format ("<size=" + (80f * densityValue) + ">BEST SCORE</size>\n<size=" + (300f * densityValue) + ">{0:0}</size><size=" + (125f * densityValue) + ">cm</size>", best);
+		bestMeter.text = string.Format ("<size=" + (int)(80f * densityValue) + ">BEST SCORE</size>\n<size=" + (int)(300f * densityValue) + ">{0:0}</size><size=" + (int)(125f * densityValue) + ">cm</size>", best);
 		if (PlayerPrefs.GetInt ("pref_sound") == 0) {
 			BGMPlayer.mute = true;
 			BGMPlayer.Stop ();

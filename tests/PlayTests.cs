@@ -20,6 +20,14 @@ public class PlayTests
 			Assert.Contains("OpenIAB: inventory []", p.Log);
 			Assert.Contains("Play Games: signed in", p.Log);
 		}
+		using (Play p = new Play(load: false))
+		{
+			Screen.height = 1280;
+			p.scene.Load();
+			p.Do("wait 3.1");
+			Assert.Contains("ResultMeter: <size=133>0</size> cm", p.Show());
+			Assert.Equal("<size=66>SPEED UP!</size>", p.gm.speedPop.GetComponent<GUIText>().text);
+		}
 	}
 
 	[Fact]
