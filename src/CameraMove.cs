@@ -213,7 +213,7 @@ public class CameraMove : MonoBehaviour {
 				case 0:
 
 					//move left course
-					if (x < -3.5f) {
+					if (x < -3.5f && x > -3.95f) {
 						transform.position = Vector3.Lerp (transform.position, (Left + LeftMargin), (speed / (fraction * 2.0f)) * Time.deltaTime);
 					} else if (x >= -3.5f) {
 						transform.position = Vector3.Lerp (transform.position, (Left + LeftMargin), (speed / fraction) * Time.deltaTime);
@@ -229,7 +229,7 @@ public class CameraMove : MonoBehaviour {
 						transform.position = Vector3.Lerp (transform.position, (Origin + RightMargin), (speed / fraction) * Time.deltaTime);
 					} else if ((x >= -1f) && (x <= 3.5f)) {
 						transform.position = Vector3.Lerp (transform.position, (Right + RightMargin), (speed / fraction) * Time.deltaTime);
-					} else if (x > 3.5f) {
+					} else if (x > 3.5f && x < 3.95f) {
 						transform.position = Vector3.Lerp (transform.position, (Right + RightMargin), (speed / (fraction * 2.0f)) * Time.deltaTime);
 					} else if( x >= 3.95f && x <= 4.05f ) {
 						transform.position = Right;
@@ -240,7 +240,7 @@ public class CameraMove : MonoBehaviour {
 
 					//return to straight
 					if( x > (Origin.x + 0.15f) ) {
-						transform.position = Vector3.Lerp (transform.position, (Origin + RightMargin), (speed / fraction) * Time.deltaTime);
+						transform.position = Vector3.Lerp (transform.position, (Origin + LeftMargin), (speed / fraction) * Time.deltaTime);
 					} else if ( x >= -0.05f && x <= 0.05f ){
 						transform.position = Origin;
 					}
@@ -256,7 +256,7 @@ public class CameraMove : MonoBehaviour {
 				case 0:
 
 					//move right course
-					if (x > 3.5f) {
+					if (x > 3.5f && x < 3.95f) {
 						transform.position = Vector3.Lerp (transform.position, (Right + RightMargin), (speed / (fraction * 2.0f)) * Time.deltaTime);
 					} else if (x <= 3.5f) {
 						transform.position = Vector3.Lerp (transform.position, (Right + RightMargin), (speed / fraction) * Time.deltaTime);
@@ -272,7 +272,7 @@ public class CameraMove : MonoBehaviour {
 						transform.position = Vector3.Lerp (transform.position, (Origin + LeftMargin), (speed / fraction) * Time.deltaTime);
 					} else if ((x <= 1f) && (x >= -3.5f)) {
 						transform.position = Vector3.Lerp (transform.position, (Left + LeftMargin), (speed / fraction) * Time.deltaTime);
-					} else if (x < -3.5f) {
+					} else if (x < -3.5f && x > -3.95f) {
 						transform.position = Vector3.Lerp (transform.position, (Left + LeftMargin), (speed / (fraction * 2.0f)) * Time.deltaTime);
 					} else if( x <= -3.95f && x >= -4.05f ) {
 						transform.position = Left;
