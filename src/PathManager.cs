@@ -73,9 +73,19 @@ public class PathManager : MonoBehaviour {
                 MadePathIndex = (int)Random.Range(0, PatternPrefab.Length);
                 // The next segment sits 16 units above the current one. Move swaps them once it
                 // reaches y 0.
+		if (PatternInstances[MadePathIndex] == null) {
                 PatternInstances[MadePathIndex] = Instantiate(PatternPrefab[MadePathIndex], new Vector3(0, A_Path.transform.position.y+16f, 0f), transform.rotation) as GameObject;
+		}
+		else {
+                        PatternInstances[MadePathIndex].transform.position = new Vector3(0, A_Path.transform.position.y+16f, 0f);
+                        PatternInstances[MadePathIndex].SetActive(true);
+		}
 
                 B_Path = PatternInstances[MadePathIndex];             
+		// A reused segment may still hold revival triggers.
+		foreach (BoxCollider2D col in B_Path.GetComponentsInChildren<BoxCollider2D>()){
+			col.isTrigger = false;
+		}
                 beforeIndex = MadePathIndex;
 
 		SpriteRenderer[] rA = A_Path.GetComponentsInChildren<SpriteRenderer>();
