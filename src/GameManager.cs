@@ -114,7 +114,7 @@ public class GameManager : MonoBehaviour
 			SoundButton.texture = SoundOff;
 			BGMPlayer.mute = true;
 		}
-		densityValue = (float)Screen.currentResolution.height / 1920f;
+		densityValue = Screen.currentResolution.height / 1920f;
 		GUIText gt = speedPop.GetComponent<GUIText> ();
 		gt.text = string.Format ("<size=" + (int)(100f * densityValue) + ">SPEED UP!</size>");
 		SetSpeed (0f);
@@ -405,7 +405,7 @@ public class GameManager : MonoBehaviour
 			}
 			yield return new WaitForSeconds(2/player.Speed);
 		}
-		base.StopCoroutine("changeMeter");
+		StopCoroutine("changeMeter");
 	}
 
 	void SetSpeed(float speed){

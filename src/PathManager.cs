@@ -70,7 +70,7 @@ public class PathManager : MonoBehaviour {
 			col.isTrigger = false;
 		}
 
-                MadePathIndex = (int)Random.Range(0, PatternPrefab.Length);
+                MadePathIndex = Random.Range(0, PatternPrefab.Length);
                 // The next segment sits 16 units above the current one. Move swaps them once it
                 // reaches y 0.
 		if (PatternInstances[MadePathIndex] == null) {
@@ -198,7 +198,7 @@ public class PathManager : MonoBehaviour {
                // never the segment still on screen. It needs at least two prefabs, or this loop
                // never ends.
                do{	
-                        MadePathIndex = (int)Random.Range(0, PatternPrefab.Length);
+                        MadePathIndex = Random.Range(0, PatternPrefab.Length);
                 }while(beforeIndex == MadePathIndex);
 
 		if (PatternInstances[MadePathIndex] == null) {
